@@ -38,17 +38,14 @@ namespace Převody_úhlů
             // a dial click overwrites all boxes.
             if (!this.stupněDes.IsFocused || změnaFázorem)
                 this.stupněDes.Text = stupněDes.ToString();
-            int stupně = (int)Math.Floor(stupněDes);
+            // Whole seconds of the value, rounded to 9 places before the floor so that float error
+            // cannot take a second away, then split, e.g. 12.51 -> 45036" = 12° 30' 36".
+            double temp = Math.Floor(Math.Round(stupněDes * 3600, 9));
+            int stupně = (int)Math.Floor(temp / 3600);
 
-            // Fraction times 60 gives minutes, then their fraction gives seconds, e.g. 12.51 ->
-            // 12° 30' 36" (floored, so rounding error can show 35).
-            double temp = (stupněDes % 1) * 60;
+            int minuty = (int)Math.Floor(temp / 60 % 60);
 
-            int minuty = (int)Math.Floor(temp);
-
-            temp = (temp % 1) * 60;
-
-            int vteřiny = (int)Math.Floor(temp);
+            int vteřiny = (int)Math.Floor(temp % 60);
 
             if (!this.stupně.IsFocused || změnaFázorem)
             {
