@@ -2,6 +2,7 @@ using System;
 using System.Windows;
 using System.Windows.Controls;
 using System.Diagnostics;
+using System.Globalization;
 
 namespace Převody_úhlů
 {
@@ -135,6 +136,7 @@ namespace Převody_úhlů
                 TextBox textBox = sender as TextBox;
                 double deg = 0;
                 bool change = false;
+                string oddělovač = CultureInfo.CurrentCulture.NumberFormat.NumberDecimalSeparator;
                 try
                 {
                     if (sender is string && (string)sender == "fázor")
@@ -144,49 +146,49 @@ namespace Převody_úhlů
                     }
                     else if (textBox.Name == stupněDes.Name)
                     {
-                        // Dots are turned into commas so either separator parses under a
-                        // comma-decimal culture; the whole-degree field is parsed without it.
-                        deg = double.Parse(stupněDes.Text.Replace('.', ','));
+                        // Dots are turned into the culture's decimal separator, so a dot is read as
+                        // a decimal point under any culture; the whole-degree field is parsed without it.
+                        deg = double.Parse(stupněDes.Text.Replace(".", oddělovač));
                     }
                     else if (textBox.Name == stupně.Name || textBox.Name == minuty.Name || textBox.Name == vteřiny.Name)
                     {
                         // All three fields must parse; an empty or partial one throws and the
                         // catch leaves every box as it was.
-                        deg = double.Parse(stupně.Text) + double.Parse(minuty.Text.Replace('.', ',')) / 60 + double.Parse(vteřiny.Text.Replace('.', ',')) / 3600;
+                        deg = double.Parse(stupně.Text) + double.Parse(minuty.Text.Replace(".", oddělovač)) / 60 + double.Parse(vteřiny.Text.Replace(".", oddělovač)) / 3600;
                     }
                     else if (textBox.Name == radiány.Name)
                     {
-                        deg = double.Parse(radiány.Text.Replace('.', ',')) * 180 / Math.PI;
+                        deg = double.Parse(radiány.Text.Replace(".", oddělovač)) * 180 / Math.PI;
                     }
                     else if (textBox.Name == radiányPí.Name)
                     {
-                        deg = double.Parse(radiányPí.Text.Replace('.', ',')) * 180;
+                        deg = double.Parse(radiányPí.Text.Replace(".", oddělovač)) * 180;
                     }
                     else if (textBox.Name == grádyDes.Name)
                     {
-                        deg = double.Parse(grádyDes.Text.Replace('.', ',')) * 9 / 10;
+                        deg = double.Parse(grádyDes.Text.Replace(".", oddělovač)) * 9 / 10;
                     }
                     else if (textBox.Name == grády.Name || textBox.Name == centiGrády.Name)
                     {
-                        deg = (double.Parse(grády.Text.Replace('.', ',')) + double.Parse(centiGrády.Text.Replace('.', ',')) / 100) * 9 / 10;
+                        deg = (double.Parse(grády.Text.Replace(".", oddělovač)) + double.Parse(centiGrády.Text.Replace(".", oddělovač)) / 100) * 9 / 10;
                     }
                     else if (textBox.Name == procenta.Name)
                     {
                         // Slope percent is tan×100, so 100 % -> atan(1) = 45°. Asin and Acos give
                         // NaN outside -1..1; the dial turns NaN into 0.
-                        deg = Math.Atan(double.Parse(procenta.Text.Replace('.', ',')) / 100) * 180 / Math.PI;
+                        deg = Math.Atan(double.Parse(procenta.Text.Replace(".", oddělovač)) / 100) * 180 / Math.PI;
                     }
                     else if (textBox.Name == sinus.Name)
                     {
-                        deg = Math.Asin(double.Parse(sinus.Text.Replace('.', ','))) * 180 / Math.PI;
+                        deg = Math.Asin(double.Parse(sinus.Text.Replace(".", oddělovač))) * 180 / Math.PI;
                     }
                     else if (textBox.Name == cosinus.Name)
                     {
-                        deg = Math.Acos(double.Parse(cosinus.Text.Replace('.', ','))) * 180 / Math.PI;
+                        deg = Math.Acos(double.Parse(cosinus.Text.Replace(".", oddělovač))) * 180 / Math.PI;
                     }
                     else if (textBox.Name == tangens.Name)
                     {
-                        deg = Math.Atan(double.Parse(tangens.Text.Replace('.', ','))) * 180 / Math.PI;
+                        deg = Math.Atan(double.Parse(tangens.Text.Replace(".", oddělovač))) * 180 / Math.PI;
                     }
                 }
                 catch
