@@ -50,21 +50,21 @@ namespace Převody_úhlů
 
             if (!this.stupně.IsFocused || změnaFázorem)
             {
-                if (int.Parse(stupně.ToString()) < 0)
+                if (stupně < 0)
                     this.stupně.Text = "Není číslo";
                 else
                     this.stupně.Text = stupně.ToString();
             }
             if (!this.minuty.IsFocused || změnaFázorem)
             {
-                if (int.Parse(stupně.ToString()) < 0)
+                if (stupně < 0)
                     this.minuty.Text = "Není číslo";
                 else
                     this.minuty.Text = minuty.ToString();
             }
             if (!this.vteřiny.IsFocused || změnaFázorem)
             {
-                if (int.Parse(stupně.ToString()) < 0)
+                if (stupně < 0)
                     this.vteřiny.Text = "Není číslo";
                 else
                     this.vteřiny.Text = vteřiny.ToString();
