@@ -41,12 +41,12 @@ namespace Převody_úhlů
                 this.stupněDes.Text = stupněDes.ToString();
             // Whole seconds of the value, rounded to 9 places before the floor so that float error
             // cannot take a second away, then split, e.g. 12.51 -> 45036" = 12° 30' 36".
-            double temp = Math.Floor(Math.Round(stupněDes * 3600, 9));
-            int stupně = (int)Math.Floor(temp / 3600);
+            double celkemVteřin = Math.Floor(Math.Round(stupněDes * 3600, 9));
+            int stupně = (int)Math.Floor(celkemVteřin / 3600);
 
-            int minuty = (int)Math.Floor(temp / 60 % 60);
+            int minuty = (int)Math.Floor(celkemVteřin / 60 % 60);
 
-            int vteřiny = (int)Math.Floor(temp % 60);
+            int vteřiny = (int)Math.Floor(celkemVteřin % 60);
 
             if (!this.stupně.IsFocused || změnaFázorem)
             {
